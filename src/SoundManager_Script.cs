@@ -12,6 +12,7 @@ public class SoundManager_Script : MonoBehaviour
   public static SoundManager_Script _instance;
   public Slider volumeSilder, musicSilder;
   public AudioClip mmSound, gpSound_2, gpSound, buttonClick, levelFail, levelComplete, dingSound, engineSound, slidingsound, countdown, deathsound, rainSound, cashCollectSound, characterSound, startEngine, startRace, closeCrossSound,crashSound;
+  public AudioClip hitSound;
   /// <summary>
   /// The first instance is kept in _instance and any later copy is destroyed.
   /// </summary>
@@ -135,6 +136,8 @@ public class SoundManager_Script : MonoBehaviour
 
   public void playHitSound()
   {
+    transform.GetChild(2).GetComponent<AudioSource>().clip = hitSound;
+    transform.GetChild(2).GetComponent<AudioSource>().Play();
   }
 
   public void levelFail_Or_CompleteSound(AudioClip temp)
@@ -180,13 +183,11 @@ public class SoundManager_Script : MonoBehaviour
     transform.GetChild(2).GetComponent<AudioSource>().Play();
   }
 
-  /// <summary>
-  /// Assigns the clip and volume only and never calls Play.
-  /// </summary>
   public void playRainMusic_Sound()
   {
     transform.GetChild(4).GetComponent<AudioSource>().clip = rainSound;
     transform.GetChild(4).GetComponent<AudioSource>().volume = 1f;
+    transform.GetChild(4).GetComponent<AudioSource>().Play();
   }
 
   public void cashAddupSound()
