@@ -51,11 +51,11 @@ public static class Commands
                 build();
                 return "loaded " + arg;
             case "wait":
-                int frames = (int)Math.Round(double.Parse(arg) / frame);
+                int frames = (int)Math.Round(double.Parse(arg, CultureInfo.InvariantCulture) / frame);
                 for (int i = 0; i < frames; i++) Host.Frame(frame);
                 return "ran " + frames + " frames, time scale " + Time.timeScale;
             case "click":
-                Host.Click(float.Parse(arg), float.Parse(w[2]));
+                Host.Click(float.Parse(arg, CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
                 return "click queued";
             case "show" when arg == "gui":
                 return "gui: " + string.Join(" | ", GUI.drawn);

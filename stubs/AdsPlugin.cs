@@ -49,6 +49,7 @@ public class AdsPlugin
     void Hide(string id)
     {
         if (ads.TryGetValue(id, out string state) && state == "shown") Set(id, "hidden");
+        else Debug.Log("AdsPlugin: " + id + " not shown, nothing hidden");
     }
 
     void Destroy(string id)
