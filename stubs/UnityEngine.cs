@@ -127,7 +127,7 @@ namespace UnityEngine
             }
         }
 
-        // Called when activeInHierarchy turns to on: the scripts here and in active children follow.
+        // Called when activeInHierarchy turns on or off: the scripts here and in active children follow.
         void Activate(bool on)
         {
             foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
