@@ -6,6 +6,7 @@ public class EnemyHit : MonoBehaviour {
    public float enemy_damageRate;
     public GameObject health;
     float zScele;
+    bool levelCompleting;
     void OnCollisionEnter(Collision col)
     {
         Debug.Log(col.gameObject.tag + " == col.gameObject.tag");
@@ -22,9 +23,10 @@ public class EnemyHit : MonoBehaviour {
                 zScele = health.transform.localScale.z;
                 zScele -= enemy_damageRate;
                 health.transform.localScale = new Vector3(health.transform.localScale.x, health.transform.localScale.y, zScele);
-                // Every further hit at or below zero starts another delayed completion.
-                if (zScele <= 0f)
+                // Only the first hit at or below zero starts the delayed completion.
+                if (zScele <= 0f && !levelCompleting)
                 {
+                    levelCompleting = true;
                     StartCoroutine(DelayLevelComplete());
                 }
             }

@@ -17,10 +17,10 @@ public class TankBeltHandler : MonoBehaviour
     void Update()
     {
 
-        // The offset equals the current speed and is not accumulated; below 0.5 it stays put.
+        // The offset moves on by the current speed each second; below 0.5 it stays put.
         if (player.speed > 0.5)
         {
-            tankBeltMaterial.mainTextureOffset = new Vector2(player.speed, 0);
+            tankBeltMaterial.mainTextureOffset = new Vector2(tankBeltMaterial.mainTextureOffset.x + player.speed * Time.deltaTime, 0);
         }
         
     }

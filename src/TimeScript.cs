@@ -79,8 +79,10 @@ public class TimeScript : MonoBehaviour
 	IEnumerator delayedLevelFail()
     {
 		yield return new WaitForSeconds(0.5f);
-		if (TimerVal == 0)
+		// Time over is handled once: Stop freezes the count at zero until something starts it again.
+		if (TimerVal == 0 && !Stop)
 		{
+			Stop = true;
 			Gameplay_Script_Handler.gsh.timeoverToFail = true;
 				WatchVideoActive();
 			

@@ -25,7 +25,7 @@ public class TruckAnimationHandler : MonoBehaviour
             {
                 truckAnimationController.SetBool("midPos", true);
             }
-            else if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 3)
+            else if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 10)
             {
                 truckAnimationController.SetBool("bottomPos", true);
             }

@@ -235,11 +235,11 @@ public class GameTests
     public void TheTankBeltFollowsTheTanksSpeed()
     {
         Race(2);
-        Run("set Tank RCC_CarControllerV3.speed 12", "wait 0.02");
+        Run("set Tank RCC_CarControllerV3.speed 12", "wait 0.1");
         Material belt = Find<TankBeltHandler>("Tank").tankBeltMaterial;
-        Assert.Equal(12f, belt.mainTextureOffset.x);
+        Assert.Equal(1.2f, belt.mainTextureOffset.x, 3);
         Run("set Tank RCC_CarControllerV3.speed 0.3", "wait 0.02");
-        Assert.Equal(12f, belt.mainTextureOffset.x);
+        Assert.Equal(1.2f, belt.mainTextureOffset.x, 3);
     }
 
     [Fact]
@@ -249,6 +249,8 @@ public class GameTests
         Assert.True(Find<Animator>("TruckBed").GetBool("topPos"));
         Race(8);
         Assert.True(Find<Animator>("TruckBed").GetBool("midPos"));
+        Race(10);
+        Assert.True(Find<Animator>("TruckBed").GetBool("bottomPos"));
 
         Animator loader = Find<Animator>("Loader");
         Run("enter Loader enemy");
